@@ -1,0 +1,110 @@
+using Microsoft.SmallBasic.Library;
+internal sealed partial class _SmallBasicProgram
+{
+  internal static void sort()
+  {
+    y = 0;
+    while (Primitive.ConvertToBoolean((y <= 15)))
+    {
+      x = 0;
+      while (Primitive.ConvertToBoolean((x <= 15)))
+      {
+        // Goal tiles (cell value 3) are rebuilt so their image sits above anything drawn on them
+        // earlier; only columns 0–15 are scanned, although the grid is 20 wide elsewhere.
+        if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), x) == 3)))
+        {
+          Shapes.Remove(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x));
+          // The old shape is removed first, and the new image is stored in the same cell so later
+          // moves and removal find it.
+          levelshapes = Primitive.SetArrayValue(Primitive.SetArrayValue(Shapes.AddImage(Primitive.GetArrayValue(image, "3")), Primitive.GetArrayValue(levelshapes, y), x), levelshapes, y);
+          // Each cell is 50 wide and 40 high, so cell (2,3) lands at x = 100 + korrx, y = 120.
+          Shapes.Move(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x), ((x * 50) + korrx), ((y * 40) - 0));
+        }
+        x = (x + 1);
+      }
+      y = (y + 1);
+    }
+  }
+  internal static void levelexplosion()
+  {
+    Shapes.Animate(player1, Shapes.GetLeft(player1), 1500, 4000);
+    Shapes.Animate(player2, Shapes.GetLeft(player2), 1500, 4000);
+    i = 0;
+    // shade and cryst are inclusive last indices, not counts.
+    while (Primitive.ConvertToBoolean((i <= shade)))
+    {
+      angle = Math.GetRandomNumber(360);
+      // 0.0174 is roughly pi/180, converting degrees to radians; x reach is twice y, giving an
+      // elliptical spread around the point (512, 350).
+      xv = (Math.Cos((angle * 0.0174)) * 1200);
+      yv = (Math.Sin((angle * 0.0174)) * 600);
+      Shapes.Animate(Primitive.GetArrayValue(shadow, i), (xv + 512), (yv + 350), 1500);
+      i = (i + 1);
+    }
+    i = 0;
+    while (Primitive.ConvertToBoolean((i <= cryst)))
+    {
+      angle = Math.GetRandomNumber(360);
+      xv = (Math.Cos((angle * 0.0174)) * 1200);
+      yv = (Math.Sin((angle * 0.0174)) * 600);
+      // Only crystals with a top above 0 are animated; the rest keep their place.
+      if (Primitive.ConvertToBoolean((Shapes.GetTop(Primitive.GetArrayValue(crystalimg, i)) > 0)))
+      {
+        Shapes.Animate(Primitive.GetArrayValue(crystalimg, i), (xv + 512), (yv + 350), 1500);
+      }
+      if (Primitive.ConvertToBoolean((Shapes.GetTop(Primitive.GetArrayValue(crystalbnk, i)) > 0)))
+      {
+        Shapes.Animate(Primitive.GetArrayValue(crystalbnk, i), (xv + 512), (yv + 350), 1500);
+      }
+      i = (i + 1);
+    }
+    y = 0;
+    while (Primitive.ConvertToBoolean((y <= 15)))
+    {
+      x = 0;
+      while (Primitive.ConvertToBoolean((x <= 19)))
+      {
+        angle = Math.GetRandomNumber(360);
+        xv = (Math.Cos((angle * 0.0174)) * 1200);
+        yv = (Math.Sin((angle * 0.0174)) * 600);
+        Shapes.Animate(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x), (xv + 512), (yv + 350), 1500);
+        x = (x + 1);
+      }
+      y = (y + 1);
+    }
+  }
+  internal static void levelrelease()
+  {
+    y = 0;
+    while (Primitive.ConvertToBoolean((y <= 15)))
+    {
+      x = 0;
+      while (Primitive.ConvertToBoolean((x <= 19)))
+      {
+        Shapes.Remove(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x));
+        x = (x + 1);
+      }
+      y = (y + 1);
+    }
+    i = 0;
+    while (Primitive.ConvertToBoolean((i <= shade)))
+    {
+      Shapes.Remove(Primitive.GetArrayValue(shadow, i));
+      i = (i + 1);
+    }
+    i = 0;
+    while (Primitive.ConvertToBoolean((i <= cryst)))
+    {
+      Shapes.Remove(Primitive.GetArrayValue(crystalimg, i));
+      Shapes.Remove(Primitive.GetArrayValue(crystalbnk, i));
+      i = (i + 1);
+    }
+    i = 0;
+    // The same star shape is removed 21 times, so only its first removal has an effect.
+    while (Primitive.ConvertToBoolean((i <= 20)))
+    {
+      Shapes.Remove(star);
+      i = (i + 1);
+    }
+  }
+}
