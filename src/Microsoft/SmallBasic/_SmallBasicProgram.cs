@@ -1,6 +1,5 @@
 using Microsoft.SmallBasic.Library;
 
-namespace Microsoft.SmallBasic {
 	internal sealed partial class _SmallBasicProgram {
 		internal static void input() {
 			// Runs a step only when newmove has reached 25 and blink is 0; every accepted step
@@ -230,4 +229,3 @@ namespace Microsoft.SmallBasic {
 			}
 		}
 	}
-}

@@ -1,0 +1,4 @@
+internal sealed partial class _SmallBasicProgram
+{
+    private static void Main() => _Main();
+}

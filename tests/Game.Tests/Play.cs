@@ -1,0 +1,112 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Microsoft.SmallBasic.Library;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Reaches the game's fields and runs its loop, as the program itself does.</summary>
+internal static class Play
+{
+    private static bool booted;
+
+    public static Primitive Get(string name)
+    {
+        return (Primitive)Field(name).GetValue(null);
+    }
+
+    public static void Set(string name, Primitive value)
+    {
+        Field(name).SetValue(null, value);
+    }
+
+    /// <summary>A cell of a grid field such as level, ground or chestarray.</summary>
+    public static Primitive Cell(string name, int y, int x)
+    {
+        return Primitive.GetArrayValue(Primitive.GetArrayValue(Get(name), y), x);
+    }
+
+    /// <summary>Starts the program once, as its start does, and stops its loop.</summary>
+    public static void Boot()
+    {
+        if (!booted)
+        {
+            booted = true;
+            Stop(Run(_SmallBasicProgram._Main));
+        }
+        Set("status", "start");
+        Set("stage", 0);
+    }
+
+    /// <summary>Runs the body (which enters main) on its own thread until main's loop is running.</summary>
+    public static Thread Run(ThreadStart body)
+    {
+        var thread = new Thread(body) { IsBackground = true };
+        thread.Start();
+        Until(() => Get("play") == 1, 60000);
+        return thread;
+    }
+
+    /// <summary>Ends main's loop the only way the code allows: play is no longer 1.</summary>
+    public static void Stop(Thread loop)
+    {
+        Set("play", 0);
+        loop.Join();
+    }
+
+    public static void Until(Func<bool> done, int milliseconds = 20000)
+    {
+        var watch = Stopwatch.StartNew();
+        while (!done())
+        {
+            Assert.True(watch.ElapsedMilliseconds < milliseconds, "timed out");
+            Thread.Sleep(10);
+        }
+    }
+
+    /// <summary>Loads a level in a game, without the pause that lets the floor fly in first.</summary>
+    public static void Load(int stage)
+    {
+        Boot();
+        Primitive speed = Get("loopmssec");
+        Set("stage", stage);
+        Set("loopmssec", 0);
+        _SmallBasicProgram.levelload();
+        Set("loopmssec", speed);
+        Set("status", "game");
+        Set("gemwater", 99);
+        Set("gemchng", 99);
+    }
+
+    public static void Key(string name)
+    {
+        typeof(GraphicsWindow).GetProperty("LastKey").SetValue(null, (Primitive)name);
+    }
+
+    /// <summary>Presses and releases a key, with the step throttle run out, as main's loop does.</summary>
+    public static void Step(string key)
+    {
+        Key(key);
+        _SmallBasicProgram.keydown();
+        Set("newmove", 25);
+        Set("blink", 0);
+        _SmallBasicProgram.input();
+        _SmallBasicProgram.keyup();
+    }
+
+    /// <summary>What the sound stand-in prints from now on.</summary>
+    public static StringWriter Listen()
+    {
+        var output = new StringWriter();
+        Console.SetOut(output);
+        return output;
+    }
+
+    private static FieldInfo Field(string name)
+    {
+        return typeof(_SmallBasicProgram).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+    }
+}
