@@ -138,6 +138,7 @@ public class JobTests
     {
         Boot();
         Set("status", "game");
+        Set("thour", 0);
         Thread loop = Run(_SmallBasicProgram.main);
         try
         {

@@ -67,13 +67,14 @@ internal static class Play
         }
     }
 
-    /// <summary>Loads a level in a game, without the pause that lets the floor fly in first.</summary>
+    /// <summary>Loads a level in a game as a reset does, without the pause that lets the floor fly in first.</summary>
     public static void Load(int stage)
     {
         Boot();
         Primitive speed = Get("loopmssec");
         Set("stage", stage);
         Set("loopmssec", 0);
+        _SmallBasicProgram.levelrelease();
         _SmallBasicProgram.levelload();
         Set("loopmssec", speed);
         Set("status", "game");
