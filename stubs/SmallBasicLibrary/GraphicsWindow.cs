@@ -35,7 +35,7 @@ namespace Microsoft.SmallBasic.Library
         public static Primitive Title
         {
             get { return title; }
-            set { title = value.ToString(); Run(() => { if (form != null) form.Text = title; }); }
+            set { title = value.ToString(); Run(Place); }
         }
 
         public static Primitive Width

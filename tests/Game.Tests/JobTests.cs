@@ -35,18 +35,10 @@ public class JobTests
         Key("Return");
         _SmallBasicProgram.keyup();
         Assert.True(Get("status") == "reset");
-        Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Until(() => Get("status") == "game");
-            Assert.True(Get("moves") == 0 && Get("stage") == 0);
-            Assert.True(Shapes.GetLeft(Get("player1")) == 12 * 50 + 36 && Shapes.GetTop(Get("player1")) == 10 * 40);
-            Assert.True(Shapes.GetTop(Get("titleshape")) == -350 && Shapes.GetTop(Get("txtstart")) == 1220);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game");
+        Assert.True(Get("moves") == 0 && Get("stage") == 0);
+        Assert.True(Shapes.GetLeft(Get("player1")) == 12 * 50 + 36 && Shapes.GetTop(Get("player1")) == 10 * 40);
+        Assert.True(Shapes.GetTop(Get("titleshape")) == -350 && Shapes.GetTop(Get("txtstart")) == 1220);
     }
 
     [Fact]
@@ -55,16 +47,8 @@ public class JobTests
         Load(0);
         Step("Left");
         Assert.True(Get("posx") == 11 && Get("posy") == 10 && Get("moves") == 1);
-        Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Until(() => Get("newmove") == 25);
-            Assert.True(Shapes.GetLeft(Get("player1")) == 11 * 50 + 36 && Shapes.GetTop(Get("player1")) == 10 * 40);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Stop(Run(_SmallBasicProgram.main), () => Get("newmove") == 25);
+        Assert.True(Shapes.GetLeft(Get("player1")) == 11 * 50 + 36 && Shapes.GetTop(Get("player1")) == 10 * 40);
     }
 
     [Fact]
@@ -96,17 +80,9 @@ public class JobTests
         var sound = Listen();
         Step("Left");
         Assert.True(Get("gemwater") == gem);
-        Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Until(() => Get("gemwater") == 99);
-            Assert.Contains("Sound.Play sokocute02.wav", sound.ToString());
-            Assert.True(Shapes.GetLeft(Primitive.GetArrayValue(Get("crystalimg"), gem)) == 1000);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Stop(Run(_SmallBasicProgram.main), () => Get("gemwater") == 99);
+        Assert.Contains("Sound.Play sokocute02.wav", sound.ToString());
+        Assert.True(Shapes.GetLeft(Primitive.GetArrayValue(Get("crystalimg"), gem)) == 1000);
     }
 
     [Fact]
@@ -120,17 +96,9 @@ public class JobTests
             Step("Right");
         }
         var sound = Listen();
-        Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Until(() => Get("status") == "start");
-            Assert.Contains("Sound.Play sokocute03.wav", sound.ToString());
-            Assert.True(Get("blink") == 10 && Get("stage") == 0);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "start");
+        Assert.Contains("Sound.Play sokocute03.wav", sound.ToString());
+        Assert.True(Get("blink") == 10 && Get("stage") == 0);
     }
 
     [Fact]
@@ -140,16 +108,9 @@ public class JobTests
         Set("status", "game");
         Set("thour", 0);
         Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Set("starttime", Get("endtime") - 3724000);
-            Until(() => Get("thour") == 1);
-            Assert.True(Get("strmin") == "02" && Get("strsec") == ":05");
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Set("starttime", Get("endtime") - 3724000);
+        Stop(loop, () => Get("thour") == 1);
+        Assert.True(Get("strmin") == "02" && Get("strsec") == ":05");
     }
 
     [Fact]
@@ -160,16 +121,8 @@ public class JobTests
         Assert.True(Get("moves") == 1);
         Key("R");
         _SmallBasicProgram.keyup();
-        Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Until(() => Get("status") == "game");
-            Assert.True(Get("moves") == 0 && Get("stage") == 1 && Get("posx") == 9 && Get("posy") == 7);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game");
+        Assert.True(Get("moves") == 0 && Get("stage") == 1 && Get("posx") == 9 && Get("posy") == 7);
     }
 
     [Fact]
@@ -196,15 +149,7 @@ public class JobTests
         Assert.True(Shapes.GetTop(Get("titleshape")) == 170);
         Key("Return");
         _SmallBasicProgram.keyup();
-        Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Until(() => Get("status") == "game");
-            Assert.True(Get("stage") == 0 && Get("posx") == 12 && Get("posy") == 10);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game");
+        Assert.True(Get("stage") == 0 && Get("posx") == 12 && Get("posy") == 10);
     }
 }

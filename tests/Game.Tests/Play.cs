@@ -57,6 +57,19 @@ internal static class Play
         loop.Join();
     }
 
+    /// <summary>Waits until done, then ends main's loop, whatever the wait gave.</summary>
+    public static void Stop(Thread loop, Func<bool> done)
+    {
+        try
+        {
+            Until(done);
+        }
+        finally
+        {
+            Stop(loop);
+        }
+    }
+
     public static void Until(Func<bool> done, int milliseconds = 20000)
     {
         var watch = Stopwatch.StartNew();

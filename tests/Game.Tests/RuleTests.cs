@@ -139,18 +139,6 @@ public class WalkingAndPushingTests
         Stop(Run(_SmallBasicProgram.main), () => Get("gemchng") == 99);
         Assert.True(Shapes.GetLeft(first) == 15 * 50 + 36 && Shapes.GetTop(second) == -100);
     }
-
-    private static void Stop(Thread loop, System.Func<bool> done)
-    {
-        try
-        {
-            Until(done);
-        }
-        finally
-        {
-            Play.Stop(loop);
-        }
-    }
 }
 
 public class KeyTests
@@ -194,16 +182,9 @@ public class MainLoopTests
     {
         Load(0);
         Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Set("freecells", 0);
-            Until(() => Get("stage") == 1 && Get("status") == "game");
-            Assert.True(Get("posx") == 9 && Get("posy") == 7 && Get("moves") == 0);
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Set("freecells", 0);
+        Stop(loop, () => Get("stage") == 1 && Get("status") == "game");
+        Assert.True(Get("posx") == 9 && Get("posy") == 7 && Get("moves") == 0);
     }
 
     [Fact]
@@ -213,15 +194,8 @@ public class MainLoopTests
         Set("status", "game");
         Set("thour", 0);
         Thread loop = Run(_SmallBasicProgram.main);
-        try
-        {
-            Set("starttime", Get("endtime") - 4353000);
-            Until(() => Get("thour") == 1);
-            Assert.True(Get("strmin") == "12" && Get("strsec") == ":34");
-        }
-        finally
-        {
-            Stop(loop);
-        }
+        Set("starttime", Get("endtime") - 4353000);
+        Stop(loop, () => Get("thour") == 1);
+        Assert.True(Get("strmin") == "12" && Get("strsec") == ":34");
     }
 }
