@@ -219,5 +219,6 @@ internal sealed partial class _SmallBasicProgram
     // The position is read back after the move, giving the player's pixel start.
     xplayer = Shapes.GetLeft(player1);
     yplayer = Shapes.GetTop(player1);
+    newmove = 25;
   }
 }
