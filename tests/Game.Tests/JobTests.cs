@@ -104,12 +104,7 @@ public class JobTests
     [Fact]
     public void ThePanelShowsTheTimeOnceASecond()
     {
-        Boot();
-        Set("status", "game");
-        Set("thour", 0);
-        Thread loop = Run(_SmallBasicProgram.main);
-        Set("starttime", Get("endtime") - 3724000);
-        Stop(loop, () => Get("thour") == 1);
+        Stop(RunClock(3725), () => Get("thour") == 1);
         Assert.True(Get("strmin") == "02" && Get("strsec") == ":05");
     }
 
@@ -121,8 +116,9 @@ public class JobTests
         Assert.True(Get("moves") == 1);
         Key("R");
         _SmallBasicProgram.keyup();
-        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game");
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game" && Get("newmove") == 25);
         Assert.True(Get("moves") == 0 && Get("stage") == 1 && Get("posx") == 9 && Get("posy") == 7);
+        Assert.True(Shapes.GetLeft(Get("player1")) == 9 * 50 + 36 && Shapes.GetTop(Get("player1")) == 7 * 40);
     }
 
     [Fact]

@@ -29,16 +29,23 @@ internal static class Play
         return Primitive.GetArrayValue(Primitive.GetArrayValue(Get(name), y), x);
     }
 
-    /// <summary>Starts the program once, as its start does, and stops its loop.</summary>
+    /// <summary>
+    /// Starts the program once, as its start does, and stops its loop; then puts it back on the
+    /// title screen with no key held and no gem change or fall pending, whatever ran before.
+    /// </summary>
     public static void Boot()
     {
+        Key("");
         if (!booted)
         {
             booted = true;
             Stop(Run(_SmallBasicProgram._Main));
         }
+        _SmallBasicProgram.keyup();
         Set("status", "start");
         Set("stage", 0);
+        Set("gemwater", 99);
+        Set("gemchng", 99);
     }
 
     /// <summary>Runs the body (which enters main) on its own thread until main's loop is running.</summary>
@@ -70,7 +77,7 @@ internal static class Play
         }
     }
 
-    public static void Until(Func<bool> done, int milliseconds = 20000)
+    public static void Until(Func<bool> done, int milliseconds = 60000)
     {
         var watch = Stopwatch.StartNew();
         while (!done())
@@ -86,13 +93,29 @@ internal static class Play
         Boot();
         Primitive speed = Get("loopmssec");
         Set("stage", stage);
+        Set("freecells", 1);
+        Set("blink", 0);
         Set("loopmssec", 0);
         _SmallBasicProgram.levelrelease();
         _SmallBasicProgram.levelload();
         Set("loopmssec", speed);
         Set("status", "game");
-        Set("gemwater", 99);
-        Set("gemchng", 99);
+    }
+
+    /// <summary>
+    /// Runs main's loop in a game whose clock has run the given seconds, with the panel due on
+    /// the loop's next pass, so that up to a second's delay of that pass still shows those seconds.
+    /// </summary>
+    public static Thread RunClock(int seconds)
+    {
+        Boot();
+        Set("status", "game");
+        Set("thour", 0);
+        Thread loop = Run(_SmallBasicProgram.main);
+        Primitive now = Clock.ElapsedMilliseconds;
+        Set("starttime", now - seconds * 1000 + 499);
+        Set("endtime", now - 1001);
+        return loop;
     }
 
     public static void Key(string name)

@@ -190,12 +190,7 @@ public class MainLoopTests
     [Fact]
     public void TheClockPadsOnlyMinutesAndSecondsBelowTen()
     {
-        Boot();
-        Set("status", "game");
-        Set("thour", 0);
-        Thread loop = Run(_SmallBasicProgram.main);
-        Set("starttime", Get("endtime") - 4353000);
-        Stop(loop, () => Get("thour") == 1);
+        Stop(RunClock(4354), () => Get("thour") == 1);
         Assert.True(Get("strmin") == "12" && Get("strsec") == ":34");
     }
 }
