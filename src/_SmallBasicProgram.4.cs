@@ -220,5 +220,10 @@ internal sealed partial class _SmallBasicProgram
     xplayer = Shapes.GetLeft(player1);
     yplayer = Shapes.GetTop(player1);
     newmove = 25;
+    // A water fall or gem change still pending from the last level ends here, as main's loop ends it.
+    gemwater = 99;
+    gemmove = 0;
+    gemfall = @false;
+    gemchng = 99;
   }
 }

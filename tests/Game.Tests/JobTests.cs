@@ -111,14 +111,21 @@ public class JobTests
     [Fact]
     public void RRestartsTheSameLevel()
     {
-        Load(1);
+        // Level 4: two steps push the gem from row 8, column 8 into the water, then R at once.
+        Load(3);
+        Set("posx", 9);
+        Set("posy", 8);
         Step("Left");
-        Assert.True(Get("moves") == 1);
+        Primitive gem = Cell("chestarray", 8, 7);
+        Step("Left");
+        Assert.True(Get("moves") == 2);
         Key("R");
         _SmallBasicProgram.keyup();
-        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game" && Get("newmove") == 25);
-        Assert.True(Get("moves") == 0 && Get("stage") == 1 && Get("posx") == 9 && Get("posy") == 7);
-        Assert.True(Shapes.GetLeft(Get("player1")) == 9 * 50 + 36 && Shapes.GetTop(Get("player1")) == 7 * 40);
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game" && Get("newmove") == 25 && Get("gemwater") == 99);
+        Assert.True(Get("moves") == 0 && Get("stage") == 3 && Get("posx") == 3 && Get("posy") == 6);
+        Assert.True(Shapes.GetLeft(Get("player1")) == 3 * 50 + 36 && Shapes.GetTop(Get("player1")) == 6 * 40);
+        Primitive shape = Primitive.GetArrayValue(Get("crystalimg"), gem);
+        Assert.True(Shapes.GetLeft(shape) == 8 * 50 + 36 && Shapes.GetTop(shape) == 8 * 40);
     }
 
     [Fact]

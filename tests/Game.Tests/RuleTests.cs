@@ -100,7 +100,7 @@ public class WalkingAndPushingTests
     }
 
     [Fact]
-    public void OnlyPushesOntoOrOffATargetStartTheGemChange()
+    public void OnlyPushesOntoOrOffATargetStartTheGemChangeAndALevelLoadEndsIt()
     {
         Load(9);
         Set("posx", 5);
@@ -115,6 +115,11 @@ public class WalkingAndPushingTests
         Set("gemchng", 99);
         Step("Right");
         Assert.True(Get("gemchng") == gem && Get("gemx") == 15 && Get("gemy") == 14);
+        Key("R");
+        _SmallBasicProgram.keyup();
+        Stop(Run(_SmallBasicProgram.main), () => Get("status") == "game" && Get("gemchng") == 99);
+        Primitive shape = Primitive.GetArrayValue(Get("crystalimg"), gem);
+        Assert.True(Shapes.GetLeft(shape) == 6 * 50 + 36 && Shapes.GetTop(shape) == 14 * 40);
     }
 
     [Fact]
