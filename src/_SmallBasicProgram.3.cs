@@ -7,10 +7,10 @@ internal sealed partial class _SmallBasicProgram
     while (Primitive.ConvertToBoolean((y <= 15)))
     {
       x = 0;
-      while (Primitive.ConvertToBoolean((x <= 15)))
+      while (Primitive.ConvertToBoolean((x <= 19)))
       {
         // Goal tiles (cell value 3) are rebuilt so their image sits above anything drawn on them
-        // earlier; only columns 0–15 are scanned, although the grid is 20 wide elsewhere.
+        // earlier, over all 20 columns of the grid.
         if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), x) == 3)))
         {
           Shapes.Remove(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x));

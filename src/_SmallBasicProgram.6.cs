@@ -47,9 +47,9 @@ internal sealed partial class _SmallBasicProgram
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
 					}
-					// East edge: the right neighbour is not 3 and not a single space, and the cell
-					// below is at least 0.
-					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) != 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x) >= 0f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) != " ")))
+					// East edge: the right neighbour is not 3, is at least 0, and is not a single
+					// space.
+					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) != 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) >= 0f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) != " ")))
 					{
 						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SE.gx"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
