@@ -180,7 +180,7 @@ internal sealed partial class _SmallBasicProgram
           // Every crystal cell gets an index cryst counting up from 0. chestarray records that
           // index for its cell.
           crystalimg[cryst] = Shapes.AddImage(image[2]);
-          crystalbnk[cryst] = Shapes.AddImage(path + "/sokocuteg2.gx");
+          crystalbnk[cryst] = Shapes.AddImage(path + "/sokocuteg2.png");
           chestarray[i] = Primitive.SetArrayValue(cryst, chestarray[i], p - 1);
           angle = Math.GetRandomNumber(360);
           xv = Math.Cos(angle * 0.0174) * 1200;
@@ -195,7 +195,7 @@ internal sealed partial class _SmallBasicProgram
       }
     }
     // The player is placed directly at the start cell, without the fly-in animation.
-    player1 = Shapes.AddImage(path + "/sokocutep2.gx");
+    player1 = Shapes.AddImage(path + "/sokocutep2.png");
     Shapes.Move(player1, posx * 50 + korrx, posy * 40 - 0);
     loadshadow();
     for (i = 0; i <= 15; i = i + 1) 
@@ -214,7 +214,7 @@ internal sealed partial class _SmallBasicProgram
         }
       }
     }
-    player2 = Shapes.AddImage(path + "/sokocutep1.gx");
+    player2 = Shapes.AddImage(path + "/sokocutep1.png");
     Shapes.Move(player2, posx * 50 + korrx, posy * 40 - 0);
     // The position is read back after the move, giving the player's pixel start.
     xplayer = Shapes.GetLeft(player1);

@@ -26,7 +26,7 @@ internal static void loadshadow()
                 yv = (Math.Sin((angle * 0.0174)) * 600);
                 if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x - 1)) >= 6)))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SW.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SW.png")), shadow, shade);
                     // Start at the random point offset from 512,350, then glide to the tile's
                     // position.
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
@@ -39,14 +39,14 @@ internal static void loadshadow()
                 // the scanned range.
                 if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x + 1)) >= 6)))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SE.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SE.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);
                 }
                 if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), x) >= 6)))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SN.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SN.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);
@@ -55,28 +55,28 @@ internal static void loadshadow()
                 // diagonal is wall, so it never stacks on an edge shadow from the same corner.
                 if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x - 1)) <= 2), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), x) <= 2)), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), (x - 1)) >= 6))))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SNW.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SNW.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);
                 }
                 if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x + 1)) <= 2), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), x) <= 2)), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), (x + 1)) >= 6))))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SNE.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SNE.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);
                 }
                 if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x - 1)) <= 2), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y + 1)), x) <= 2)), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y + 1)), (x - 1)) >= 6))))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SSW.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SSW.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);
                 }
                 if (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x + 1)) <= 2), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y + 1)), x) <= 2)), (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y + 1)), (x + 1)) >= 6))))
                 {
-                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SSE.gx")), shadow, shade);
+                    shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SSE.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);

@@ -39,7 +39,7 @@ internal sealed partial class _SmallBasicProgram
 						// Every piece uses the same Move and Animate calls; only the image
 						// differs. Each piece takes the next shade index, so the order of these
 						// blocks sets which index each piece gets.
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SW.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SW.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						// The target is the cell's top-left corner, 50 pixels per column plus
 						// korrx. For example, x = 2, y = 1 gives (100 + korrx, 62). The flight
@@ -51,7 +51,7 @@ internal sealed partial class _SmallBasicProgram
 					// space.
 					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) != 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) >= 0f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) != " ")))
 					{
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SE.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SE.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
@@ -60,7 +60,7 @@ internal sealed partial class _SmallBasicProgram
 					// space.
 					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x) != 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x) >= 0f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x) != " ")))
 					{
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SN.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SN.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
@@ -70,28 +70,28 @@ internal sealed partial class _SmallBasicProgram
 					// added on top of the edge pieces of the same cell.
 					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x - 1f) == 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x) == 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x - 1f) != 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x - 1f) >= 0f)))
 					{
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SNW.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SNW.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
 					}
 					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) == 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x) == 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x + 1f) != 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y - 1f), x + 1f) >= 0f)))
 					{
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SNE.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SNE.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
 					}
 					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x - 1f) == 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x) == 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x - 1f) != 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x - 1f) >= 0f)))
 					{
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SSW.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SSW.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
 					}
 					if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.op_And(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y), x + 1f) == 3f, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x) == 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x + 1f) != 3f), Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(ground, y + 1f), x + 1f) >= 0f)))
 					{
-						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SSE.gx"), shadow, shade);
+						shadow = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/SSE.png"), shadow, shade);
 						Microsoft.SmallBasic.Library.Shapes.Move(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), xv + (Microsoft.SmallBasic.Library.Primitive)512f, yv + (Microsoft.SmallBasic.Library.Primitive)350f);
 						Microsoft.SmallBasic.Library.Shapes.Animate(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(shadow, shade), x * (Microsoft.SmallBasic.Library.Primitive)50f + korrx, y * (Microsoft.SmallBasic.Library.Primitive)40f + ky, animtime * (Microsoft.SmallBasic.Library.Primitive)1.2f);
 						shade += 1f;
@@ -109,8 +109,8 @@ internal sealed partial class _SmallBasicProgram
 	{
 		for (i = 0f; Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(i <= (Microsoft.SmallBasic.Library.Primitive)12f); i += 1f)
 		{
-			star = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/sokocutels.gx"), star, i);
-			heart = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/sokocutelh.gx"), heart, i);
+			star = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/sokocutels.png"), star, i);
+			heart = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.Shapes.AddImage(path + "/sokocutelh.png"), heart, i);
 		}
 	}
 

@@ -240,22 +240,22 @@ internal sealed partial class _SmallBasicProgram
         // On a 1080-high screen, (1080 - 768) / 2 puts the top edge at 156.
         Microsoft.SmallBasic.Library.GraphicsWindow.Top = ((Microsoft.SmallBasic.Library.Desktop.Height - 768) / 2);
         path = Microsoft.SmallBasic.Library.Program.Directory;
-        background = Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocuteff.gx"));
+        background = Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocuteff.png"));
         // Tile images are stored under the keys "0" to "7", "A" and "B", so lookups go by key and
         // not by file name. Key "2" holds sokocutegg and key "1" holds sokocutess, so the key
         // digit does not always match the file name.
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute0a.gx")), image, "A");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute0b.gx")), image, "B");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute07.gx")), image, "7");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute06.gx")), image, "6");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute05.gx")), image, "5");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute04.gx")), image, "4");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute03.gx")), image, "3");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutegg.gx")), image, "2");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutess.gx")), image, "1");
-        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute00.gx")), image, "0");
-        star = Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutels.gx"));
-        heart = Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutelh.gx"));
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute0a.png")), image, "A");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute0b.png")), image, "B");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute07.png")), image, "7");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute06.png")), image, "6");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute05.png")), image, "5");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute04.png")), image, "4");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute03.png")), image, "3");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutegg.png")), image, "2");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutess.png")), image, "1");
+        image = Microsoft.SmallBasic.Library.Primitive.SetArrayValue(Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocute00.png")), image, "0");
+        star = Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutels.png"));
+        heart = Microsoft.SmallBasic.Library.ImageList.LoadImage((path + "/sokocutelh.png"));
         // The background is drawn first, so the title and text shapes added later sit on top of
         // it.
         Microsoft.SmallBasic.Library.GraphicsWindow.DrawImage(background, 0, 0);
@@ -288,12 +288,12 @@ internal sealed partial class _SmallBasicProgram
         initlevels();
         initstars();
         resetstars();
-        titleshape = Microsoft.SmallBasic.Library.Shapes.AddImage((path + "/sokocute.gx"));
+        titleshape = Microsoft.SmallBasic.Library.Shapes.AddImage((path + "/sokocute.png"));
         // The title image starts at y -350, above the window. It then slides down to y 170 over
         // 2500 ms.
         Microsoft.SmallBasic.Library.Shapes.Move(titleshape, 140, -350);
         Microsoft.SmallBasic.Library.Shapes.Animate(titleshape, 140, 170, 2500);
-        txtstart = Microsoft.SmallBasic.Library.Shapes.AddImage((path + "/sokocutetx.gx"));
+        txtstart = Microsoft.SmallBasic.Library.Shapes.AddImage((path + "/sokocutetx.png"));
         // The start text starts at y 1800, below the 768-high window. It rises to y 420 over 3000
         // ms, so it arrives after the title.
         Microsoft.SmallBasic.Library.Shapes.Move(txtstart, 305, 1800);
