@@ -4,14 +4,14 @@ internal sealed partial class _SmallBasicProgram
   internal static void sort()
   {
     y = 0;
-    while (Primitive.ConvertToBoolean((y <= 15)))
+    while (y <= 15)
     {
       x = 0;
-      while (Primitive.ConvertToBoolean((x <= 19)))
+      while (x <= 19)
       {
         // Goal tiles (cell value 3) are rebuilt so their image sits above anything drawn on them
         // earlier, over all 20 columns of the grid.
-        if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), x) == 3)))
+        if (Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), x) == 3)
         {
           Shapes.Remove(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x));
           // The old shape is removed first, and the new image is stored in the same cell so later
@@ -31,7 +31,7 @@ internal sealed partial class _SmallBasicProgram
     Shapes.Animate(player2, Shapes.GetLeft(player2), 1500, 4000);
     i = 0;
     // shade and cryst are inclusive last indices, not counts.
-    while (Primitive.ConvertToBoolean((i <= shade)))
+    while (i <= shade)
     {
       angle = Math.GetRandomNumber(360);
       // 0.0174 is roughly pi/180, converting degrees to radians; x reach is twice y, giving an
@@ -42,27 +42,27 @@ internal sealed partial class _SmallBasicProgram
       i = (i + 1);
     }
     i = 0;
-    while (Primitive.ConvertToBoolean((i <= cryst)))
+    while (i <= cryst)
     {
       angle = Math.GetRandomNumber(360);
       xv = (Math.Cos((angle * 0.0174)) * 1200);
       yv = (Math.Sin((angle * 0.0174)) * 600);
       // Only crystals with a top above 0 are animated; the rest keep their place.
-      if (Primitive.ConvertToBoolean((Shapes.GetTop(Primitive.GetArrayValue(crystalimg, i)) > 0)))
+      if (Shapes.GetTop(Primitive.GetArrayValue(crystalimg, i)) > 0)
       {
         Shapes.Animate(Primitive.GetArrayValue(crystalimg, i), (xv + 512), (yv + 350), 1500);
       }
-      if (Primitive.ConvertToBoolean((Shapes.GetTop(Primitive.GetArrayValue(crystalbnk, i)) > 0)))
+      if (Shapes.GetTop(Primitive.GetArrayValue(crystalbnk, i)) > 0)
       {
         Shapes.Animate(Primitive.GetArrayValue(crystalbnk, i), (xv + 512), (yv + 350), 1500);
       }
       i = (i + 1);
     }
     y = 0;
-    while (Primitive.ConvertToBoolean((y <= 15)))
+    while (y <= 15)
     {
       x = 0;
-      while (Primitive.ConvertToBoolean((x <= 19)))
+      while (x <= 19)
       {
         angle = Math.GetRandomNumber(360);
         xv = (Math.Cos((angle * 0.0174)) * 1200);
@@ -76,10 +76,10 @@ internal sealed partial class _SmallBasicProgram
   internal static void levelrelease()
   {
     y = 0;
-    while (Primitive.ConvertToBoolean((y <= 15)))
+    while (y <= 15)
     {
       x = 0;
-      while (Primitive.ConvertToBoolean((x <= 19)))
+      while (x <= 19)
       {
         Shapes.Remove(Primitive.GetArrayValue(Primitive.GetArrayValue(levelshapes, y), x));
         x = (x + 1);
@@ -87,13 +87,13 @@ internal sealed partial class _SmallBasicProgram
       y = (y + 1);
     }
     i = 0;
-    while (Primitive.ConvertToBoolean((i <= shade)))
+    while (i <= shade)
     {
       Shapes.Remove(Primitive.GetArrayValue(shadow, i));
       i = (i + 1);
     }
     i = 0;
-    while (Primitive.ConvertToBoolean((i <= cryst)))
+    while (i <= cryst)
     {
       Shapes.Remove(Primitive.GetArrayValue(crystalimg, i));
       Shapes.Remove(Primitive.GetArrayValue(crystalbnk, i));
@@ -101,7 +101,7 @@ internal sealed partial class _SmallBasicProgram
     }
     i = 0;
     // The same star shape is removed 21 times, so only its first removal has an effect.
-    while (Primitive.ConvertToBoolean((i <= 20)))
+    while (i <= 20)
     {
       Shapes.Remove(star);
       i = (i + 1);

@@ -16,13 +16,13 @@ internal sealed partial class _SmallBasicProgram
 		gemfall = @false;
 		// freecells starts at 1 so the level does not count as finished before any gem change has
 		// recounted it.
-		freecells = (Microsoft.SmallBasic.Library.Primitive)1;
-		blink = (Microsoft.SmallBasic.Library.Primitive)0;
-		fps = (Microsoft.SmallBasic.Library.Primitive)0;
-		looptime = (Microsoft.SmallBasic.Library.Primitive)0;
-		play = (Microsoft.SmallBasic.Library.Primitive)1;
-		pause = (Microsoft.SmallBasic.Library.Primitive)0;
-		rot = (Microsoft.SmallBasic.Library.Primitive)0;
+		freecells = 1;
+		blink = 0;
+		fps = 0;
+		looptime = 0;
+		play = 1;
+		pause = 0;
+		rot = 0;
 		while (play == 1)
 		{
 			// fps counts passes of the main loop, not drawn frames.

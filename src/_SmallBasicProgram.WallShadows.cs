@@ -8,10 +8,10 @@ internal static void loadshadow()
     // wall-facing side or corner of each open floor tile; shade keeps counting from its current
     // value, so shadow indices follow on from any earlier ones.
     y = 0;
-    while (Primitive.ConvertToBoolean((y <= 15)))
+    while (y <= 15)
     {
         x = 0;
-        while (Primitive.ConvertToBoolean((x <= 19)))
+        while (x <= 19)
         {
             // A tile counts as floor when its value is 2 or less and not a space; values of 6 or
             // more count as wall for every neighbour test below.
@@ -24,7 +24,7 @@ internal static void loadshadow()
                 // start on an ellipse 1200 by 600 around the centre point.
                 xv = (Math.Cos((angle * 0.0174)) * 1200);
                 yv = (Math.Sin((angle * 0.0174)) * 600);
-                if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x - 1)) >= 6)))
+                if (Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x - 1)) >= 6)
                 {
                     shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SW.png")), shadow, shade);
                     // Start at the random point offset from 512,350, then glide to the tile's
@@ -37,14 +37,14 @@ internal static void loadshadow()
                 }
                 // At x=19 this reads column 20, and at x=0 the west test reads column -1, beyond
                 // the scanned range.
-                if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x + 1)) >= 6)))
+                if (Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), (x + 1)) >= 6)
                 {
                     shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SE.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));
                     Shapes.Animate(Primitive.GetArrayValue(shadow, shade), ((x * 50) + korrx), ((y * 40) - 0), (animtime * 1.2));
                     shade = (shade + 1);
                 }
-                if (Primitive.ConvertToBoolean((Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), x) >= 6)))
+                if (Primitive.GetArrayValue(Primitive.GetArrayValue(level, (y - 1)), x) >= 6)
                 {
                     shadow = Primitive.SetArrayValue(Shapes.AddImage((path + "/SN.png")), shadow, shade);
                     Shapes.Move(Primitive.GetArrayValue(shadow, shade), (xv + 512), (yv + 350));

@@ -230,7 +230,7 @@ internal sealed partial class _SmallBasicProgram
         Microsoft.SmallBasic.Library.GraphicsWindow.Hide();
         // Small Basic takes the string "false" here. The window size must stay at 1024x768,
         // because every position below is fixed for that size.
-        Microsoft.SmallBasic.Library.GraphicsWindow.CanResize = ((Microsoft.SmallBasic.Library.Primitive)"false");
+        Microsoft.SmallBasic.Library.GraphicsWindow.CanResize = "false";
         Microsoft.SmallBasic.Library.GraphicsWindow.Width = 1024;
         Microsoft.SmallBasic.Library.GraphicsWindow.Height = 768;
         Microsoft.SmallBasic.Library.GraphicsWindow.Title = "SOkoCUTE";
@@ -302,7 +302,7 @@ internal sealed partial class _SmallBasicProgram
         i = 0;
         // Count to a fixed 500000 to measure this machine's speed. Shapes.Animate returns at once,
         // so the title slides keep moving while this loop runs.
-        while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((i < 500000)))
+        while (i < 500000)
         {
             i = (i + 1);
         }
