@@ -1,5 +1,3 @@
-using System;
-
 internal sealed partial class _SmallBasicProgram
 {	
 	internal static void main()
@@ -20,10 +18,10 @@ internal sealed partial class _SmallBasicProgram
 		blink = 0;
 		fps = 0;
 		looptime = 0;
-		play = 1;
+		play = @true;
 		pause = 0;
 		rot = 0;
-		while (play == 1)
+		while (play == @true)
 		{
 			// fps counts passes of the main loop, not drawn frames.
 			fps=fps+1;

@@ -1,5 +1,3 @@
-#pragma warning disable 0108
-
 internal sealed partial class _SmallBasicProgram
 {
     private static Microsoft.SmallBasic.Library.Primitive path;
