@@ -9,7 +9,7 @@ internal sealed partial class _SmallBasicProgram
       x = 0;
       while (x <= 19)
       {
-        // Goal tiles (cell value 3) are rebuilt so their image sits above anything drawn on them
+        // Water tiles (cell value 3) are rebuilt so their image sits above anything drawn on them
         // earlier, over all 20 columns of the grid.
         if (Primitive.GetArrayValue(Primitive.GetArrayValue(level, y), x) == 3)
         {
@@ -100,7 +100,7 @@ internal sealed partial class _SmallBasicProgram
       i = (i + 1);
     }
     i = 0;
-    // The same star shape is removed 21 times, so only its first removal has an effect.
+    // Remove is given the whole star array 21 times, which names no shape, so the stars stay.
     while (i <= 20)
     {
       Shapes.Remove(star);
